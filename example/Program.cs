@@ -84,7 +84,7 @@ public static class Program
             {
                 Engine.Frame(() => Engine.Walk(player, shown));
             }
-            else if (words[0] == "press" && Enum.TryParse(name, true, out KeyCode key))
+            else if (words[0] == "press" && Enum.TryParse(name, true, out KeyCode key) && Enum.IsDefined(key))
             {
                 Input.pressed = key;
                 Engine.Frame();
