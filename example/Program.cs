@@ -76,7 +76,8 @@ public static class Program
             {
                 Engine.Frame(shown.GetComponent<Button>().onClick);
             }
-            else if (words[0] == "walk" && player != null && !player.GetComponent<SUPERCharacterAIO>().enabled)
+            else if (words[0] == "walk" && player != null && (!player.GetComponent<SUPERCharacterAIO>().enabled
+                || (player.GetComponent<Rigidbody>().constraints & RigidbodyConstraints.FreezePosition) != 0))
             {
                 screen.WriteLine("The player is held and can't walk now.");
             }

@@ -69,7 +69,7 @@ public class CheckKnivesTrigger : MonoBehaviour
         playerController.enabled = false;
         playerRigidbody.constraints = RigidbodyConstraints.FreezePositionX | RigidbodyConstraints.FreezePositionY | RigidbodyConstraints.FreezePositionZ;
 
-        playerRigidbody.constraints = RigidbodyConstraints.FreezeRotationX | RigidbodyConstraints.FreezeRotationY | RigidbodyConstraints.FreezeRotationZ;
+        playerRigidbody.constraints |= RigidbodyConstraints.FreezeRotationX | RigidbodyConstraints.FreezeRotationY | RigidbodyConstraints.FreezeRotationZ;
         wasChecked = true;
 
 
@@ -101,6 +101,7 @@ public class CheckKnivesTrigger : MonoBehaviour
 
     private void ActivateCutWiresTrigger()
     {
+        playerRigidbody.constraints = RigidbodyConstraints.FreezeRotationX | RigidbodyConstraints.FreezeRotationY | RigidbodyConstraints.FreezeRotationZ;
         playerController.enabled = true;
         theKnivesAreNotHidden.SetActive(false);
         cutTheWiresTrigger.SetActive(true);

@@ -76,7 +76,7 @@ public class ClimbUpStairs : MonoBehaviour
         playerController.enabled = false;
         playerRigidbody.constraints = RigidbodyConstraints.FreezePositionX | RigidbodyConstraints.FreezePositionY | RigidbodyConstraints.FreezePositionZ;
 
-        playerRigidbody.constraints = RigidbodyConstraints.FreezeRotationX | RigidbodyConstraints.FreezeRotationY | RigidbodyConstraints.FreezeRotationZ;
+        playerRigidbody.constraints |= RigidbodyConstraints.FreezeRotationX | RigidbodyConstraints.FreezeRotationY | RigidbodyConstraints.FreezeRotationZ;
 
         Player.transform.position = playerUpStairsStartPosition.transform.position;
         Player.transform.rotation = playerUpStairsStartPosition.transform.rotation;
